@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Stretches this sprite's x scale and x position from an 800x480 layout to the current aspect
+/// ratio. On 1280x720 the factor is 0.6 * 1.778 ≈ 1.07, so a scale of 2 becomes about 2.13.
+/// </summary>
+public class MultiresolutionObject : MonoBehaviour {
+
+public float x;
+public float y;
+private SpriteRenderer render;
+
+
+void  Start (){
+	Screen.orientation = ScreenOrientation.LandscapeLeft;
+	render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
+	Vector3 localPoint = Camera.main.WorldToScreenPoint(render.transform.localScale);
+	float width = Screen.width;
+	float height = Screen.height;
+	float xx = this.transform.localScale.x;
+	float yy = this.transform.localScale.y;
+	float vx1 = xx*480/800 * height/width;
+	float xx1 = xx*480/800 * width/height;
+	float vx2 = xx*800/480 * width/height;
+	float xx2 = xx*800/480 * height/width;
+	float vy1 = yy*480/800 * height/width;
+	float xy1 = yy*480/800 * width/height;
+	float vy2 = yy*800/480 * width/height;
+	float xy2 = yy*800/480 * height/width;
+// Only x is rescaled; y and z keep their authored values.
+transform.localScale = new Vector3(xx1, this.transform.localScale.y, this.transform.localScale.z);
+	float y = (this.transform.localPosition.x* 480/800 *width/height);
+
+	this.transform.localPosition = new Vector3(y, this.transform.localPosition.y, this.transform.localPosition.z);
+}
+
+
+ /// <summary>
+ /// Applies the same x-position mapping to another object.
+ /// </summary>
+ public static void MultiScaleX(GameObject obj) {
+		float y = obj.transform.localPosition.x* 480/800 * Screen.width/Screen.height;
+		obj.transform.localPosition = new Vector3( y,obj.transform.localPosition.y, obj.transform.localPosition.z);
+	}
+}

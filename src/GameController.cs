@@ -99,12 +99,12 @@ public class GameController : MonoBehaviour {
 		StartCameraposition = transform.position;
 		isPaused = false;
 		isGameover = false;
-		CreateTimer ();
-		// Seconds per level, indexed by level. CreateTimer above always passes a fixed 60, so this
-		// table does not set the running timer.
+		// Seconds per level, indexed by level. CreateTimer below runs the timer for this level's
+		// entry, so the table is filled first.
 		timePerLevel = new int[] {  
 			60, 25, 25, 25,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100
 		 };
+		CreateTimer ();
 		Siren = GameObject.Find ("Siren");
 		// GetComponents returns every AudioSource on this object, including the one configured
 		// above for gameplay music.
@@ -253,7 +253,7 @@ public class GameController : MonoBehaviour {
 	{
 				GameObject g =new GameObject("TimerGame");
 				t=g.AddComponent<Timer>();
-				t.SetTimeDuration (60);
+				t.SetTimeDuration (timePerLevel[Application.loadedLevel - 3]);
 				t.Start ();
 	
 	}
@@ -326,6 +326,7 @@ public class GameController : MonoBehaviour {
 		}
 
 		if (val == 2) {
+			Counter.Complete = true;
 			StartCoroutine (GameComplete ());
 			isGameover = true;
 			showads=true;
@@ -390,7 +391,7 @@ public class GameController : MonoBehaviour {
 		// Unlocks one more level only when this scene is the highest unlocked one. Scene index
 		// minus 2 is the level number, so finishing level 3 (scene 5) raises "levels" from 3 to 4,
 		// while replays of earlier levels leave it unchanged.
-		if (PlayerPrefs.GetInt ("levels") <= Application.loadedLevel - 1) {
+		if (PlayerPrefs.GetInt ("levels") <= Application.loadedLevel - 2) {
 			PlayerPrefs.SetInt ("levels", PlayerPrefs.GetInt ("levels") + 1);
 				} 
 

@@ -149,9 +149,9 @@ public class GunSelection : MonoBehaviour {
 	}
 	void CheckLocked (int current)
 	{
-		// The money must be strictly greater than the price, so exactly 4000 cannot buy the 4000
-		// truck. Index 0 can never be bought, since it is already free.
-		if (Totalscore > gunPoints [current] && current > 0) {
+		// Money that covers the price buys, so exactly 4000 buys the 4000 truck. Index 0 can never
+		// be bought, since it is already free.
+		if (Totalscore >= gunPoints [current] && current > 0) {
 			Debug.Log ("here = " + gunPoints [current]);
 			Totalscore -= gunPoints [current];
 			PlayerPrefs.SetInt ("Score", Totalscore);

@@ -180,12 +180,12 @@ void Update()
   }
 
 /// <summary>
-/// Sets the bonus to one segment, pushes the deadline back by the same amount and relights the
+/// Adds one segment to the bonus, pushes the deadline back by the same amount and relights the
 /// lowest hidden segment. mytime is 0 until the first Update.
 /// </summary>
 public void increaseTime()
 	{
-	incrementedTime=mytime;
+	incrementedTime+=mytime;
 		timeDelay=timeDelay+mytime;
 	for(int i=0;i<10;i++)
 		{

@@ -102,7 +102,7 @@ public class istrigger : MonoBehaviour
 		{
 			Debug.Log("fuel");
 			GameObject.Find("TimerGame").GetComponent<Timer>().increaseTime();
-			Destroy(col.collider.gameObject);
+			col.collider.gameObject.SetActive(false);
 		}
 		// Each finish crossing bumps the shared static counter, so the first truck through gets
 		// position 1.

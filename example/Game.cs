@@ -19,16 +19,13 @@ public class Game {
 	public Game () {
 		Engine.BuildScene = Build;
 		Engine.Load (0);
+		FirstFrame ();
 	}
 
 	/// <summary>
 	/// Runs one command line; what it shows goes to output.
 	/// </summary>
 	public void Command (string line, TextWriter output) {
-		if (loaded) {
-			loaded = false;
-			Engine.Frame ();
-		}
 		string[] words = line.Trim ().Split (new[] { ' ' }, 2);
 		string arg = words.Length > 1 ? words[1].Trim () : "";
 		string[] touch = arg.Split (' ');
@@ -36,32 +33,32 @@ public class Game {
 		switch (words[0]) {
 		case "click":
 			GameObject target = GameObject.Find (arg);
-			if (target == null) break;
+			if (target == null) goto default;
 			Input.mousePosition = new Vector3 (target.transform.position.x, target.transform.position.y);
 			Input.mouseDown = true;
 			Engine.Frame ();
-			return;
+			break;
 		case "touch":
-			if (touch.Length != 3 || !Number (touch[0], out x) || !Number (touch[1], out y) || (touch[2] != "began" && touch[2] != "ended")) break;
+			if (touch.Length != 3 || !Number (touch[0], out x) || !Number (touch[1], out y) || (touch[2] != "began" && touch[2] != "ended")) goto default;
 			Input.touches.Add (new Touch { position = new Vector2 (x, y), phase = touch[2] == "began" ? TouchPhase.Began : TouchPhase.Ended });
 			Engine.Frame ();
-			return;
+			break;
 		case "key":
-			if (arg != "Escape") break;
+			if (arg != "Escape") goto default;
 			Input.keyDown = KeyCode.Escape;
 			Engine.Frame ();
-			return;
+			break;
 		case "trigger":
 			VehicleControl truck = (VehicleControl)UnityEngine.Object.FindObjectOfType (typeof (VehicleControl));
 			GameObject other = Engine.objects.FirstOrDefault (g => g.tag == arg && g.activeInHierarchy && g.GetComponent<Collider> () != null);
-			if (truck == null || other == null) break;
+			if (truck == null || other == null) goto default;
 			truck.gameObject.SendMessage ("OnTriggerEnter", other.GetComponent<Collider> ());
 			Engine.Frame ();
-			return;
+			break;
 		case "wait":
-			if (!Number (arg, out seconds)) break;
+			if (!Number (arg, out seconds)) goto default;
 			for (int i = 0; i < Math.Round (seconds * 30); i++) Engine.Frame ();
-			return;
+			break;
 		case "show":
 			if (arg == "") {
 				output.WriteLine ("scene " + Application.loadedLevel + ", timeScale " + Time.timeScale);
@@ -73,13 +70,26 @@ public class Game {
 				return;
 			}
 			GameObject shown = GameObject.Find (arg);
-			if (shown == null) break;
+			if (shown == null) goto default;
 			output.WriteLine (shown.name + " position " + shown.transform.position + " rotation " + shown.transform.rotation);
 			foreach (Component c in shown.transform.GetComponents<Component> ().Where (c => !(c is Transform)))
 				output.WriteLine ("  " + c.GetType ().Name + ": " + Fields (c));
 			return;
+		default:
+			output.WriteLine ("not done, nothing changed: " + line);
+			return;
 		}
-		output.WriteLine ("not done, nothing changed: " + line);
+		FirstFrame ();
+	}
+
+	/// <summary>
+	/// A scene that a command loaded shows, and its scripts start, in a frame of that command.
+	/// </summary>
+	void FirstFrame () {
+		if (loaded) {
+			loaded = false;
+			Engine.Frame ();
+		}
 	}
 
 	static bool Number (string text, out float value) {
@@ -97,9 +107,6 @@ public class Game {
 		return value + "";
 	}
 
-	/// <summary>
-	/// The scene shows, and its scripts start, in the frame before the next command.
-	/// </summary>
 	void Build (int level) {
 		loaded = true;
 		if (level == 0) Menu ();

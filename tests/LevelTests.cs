@@ -10,7 +10,7 @@ public class LevelTests : GameTest {
 	[Fact]
 	public void TheLevelStartsBehindItsObjectiveWithTheChosenTruck () {
 		PlayerPrefs.SetInt ("Car1", 1);
-		Play ("click PlayButton", "click right", "click Select", "click level1", "wait 0.1");
+		Play ("click PlayButton", "click right", "click Select", "click level1");
 		VehicleControl truck = Find ("truck2").GetComponent<VehicleControl> ();
 		Assert.True (Shown ("objectiveDialogue"));
 		Assert.Equal (0, Time.timeScale);
@@ -34,10 +34,10 @@ public class LevelTests : GameTest {
 		Play ("click ResumeButton", "wait 1");
 		Assert.False (Shown ("PauseDialoge"));
 		Assert.Equal ("57", Text ("TimerDisplay"));
-		Play ("click Pausebutton", "click Restart", "wait 0.1");
+		Play ("click Pausebutton", "click Restart");
 		Assert.True (Shown ("objectiveDialogue"));
 		Log ();
-		Play ("click okButton", "click Pausebutton", "click MainMenu", "wait 0.1");
+		Play ("click okButton", "click Pausebutton", "click MainMenu");
 		Assert.Equal (0, Application.loadedLevel);
 		Assert.DoesNotContain ("showAd(interstitialOnStart)", Log ());
 	}
@@ -130,7 +130,7 @@ public class LevelTests : GameTest {
 		Assert.Equal (4, Application.loadedLevel);
 		Play ("click Pausebutton", "click ResumeButton", "trigger Finish", "wait 3.1");
 		Log ();
-		Play ("click Mainmenudialog", "wait 0.1");
+		Play ("click Mainmenudialog");
 		Assert.Equal (0, Application.loadedLevel);
 		Assert.Contains ("showAd(interstitialOnStart)", Log ());
 	}

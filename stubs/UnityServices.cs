@@ -30,7 +30,7 @@ namespace UnityEngine
 
 	public enum KeyCode { None, Escape }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Ended }
 
 	public struct Touch {
 		public Vector2 position;

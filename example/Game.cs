@@ -156,7 +156,6 @@ public class Game {
 	static void Menu () {
 		MainMenuScene menu = MainCamera ().AddComponent<MainMenuScene> ();
 		menu.Click = new AudioClip ();
-		menu.backGroundImage = Make ("backGroundImage", 400, 240, 50);
 		menu.PlayButton = Button ("PlayButton", 400, 300);
 		menu.FeedBack = Button ("FeedBack", 200, 100);
 		menu.MoreApps = Button ("MoreApps", 600, 100);

@@ -37,6 +37,8 @@ public class istrigger : MonoBehaviour
 			{
 				if (hit.collider.gameObject == boostButton)
 				{
+					// Stops the booster already running, so its next reset can't cut this boost short.
+					StopCoroutine("booster");
 					// The truck is chosen by the saved "TruckName"; any name other than truck1 or
 					// truck2 falls through to truck3.
 					if (PlayerPrefs.GetString("TruckName")== "truck1")
@@ -85,7 +87,6 @@ public class istrigger : MonoBehaviour
 			GameObject.Find("truck3").GetComponent<VehicleControl>().carSetting.carPower=1600;
 			StartCoroutine("booster");
 		}
-		boostButton.SetActive(false);
 	}
 	void OnCollisionEnter(Collision col)
 	{

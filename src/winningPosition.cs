@@ -12,8 +12,8 @@ public class winningPosition : MonoBehaviour {
 
 	void Update () {
 
-		// Raises the counter every frame the downward ray hits "finishPosition", not just once per
-		// arrival.
+		// Raises the counter once, when the downward ray first hits "finishPosition": the script
+		// then stops, so a truck resting there counts as one arrival.
 		if (Physics.Raycast(transform.position, -transform.up *2, out hit))
 		{
 			
@@ -23,6 +23,7 @@ public class winningPosition : MonoBehaviour {
 			{
 				Debug.Log("in finsdfjs");
 				winingScript.counter++;
+				enabled = false;
 				Debug.Log("counter "+winingScript.counter);
 				
 			}

@@ -145,7 +145,9 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour {
 		public void StartCoroutine (IEnumerator routine) { Engine.Resume (new Engine.Routine { owner = this, body = routine }); }
 
-		public void StartCoroutine (string method) { StartCoroutine ((IEnumerator)Engine.Call (this, method)); }
+		public void StartCoroutine (string method) { Engine.Resume (new Engine.Routine { owner = this, body = (IEnumerator)Engine.Call (this, method), name = method }); }
+
+		public void StopCoroutine (string method) { Engine.Stop (this, method); }
 	}
 
 	public class WaitForSeconds {
@@ -158,7 +160,7 @@ namespace UnityEngine
 	/// 1/30 s of game time.
 	/// </summary>
 	public static class Engine {
-		internal class Routine { public MonoBehaviour owner; public IEnumerator body; public float wakeAt; public int frame; }
+		internal class Routine { public MonoBehaviour owner; public IEnumerator body; public string name; public float wakeAt; public int frame; }
 
 		/// <summary>
 		/// Builds scene n; set by the start.
@@ -249,6 +251,8 @@ namespace UnityEngine
 			r.frame = frame;
 			routines.Add (r);
 		}
+
+		internal static void Stop (MonoBehaviour owner, string name) { routines.RemoveAll (r => r.owner == owner && r.name == name); }
 
 		/// <summary>
 		/// Calls the named method, private ones too, as Unity calls its messages; nothing when the

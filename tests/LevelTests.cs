@@ -93,10 +93,17 @@ public class LevelTests : GameTest {
 		Assert.Equal (10, Segments ());
 		Play ("trigger fuel");
 		Assert.Equal ("65", Text ("TimerDisplay"));
-		Play ("trigger cylinder", "click boostButton");
+		// The cylinder stands again after each pickup, as a further one on the road would.
+		GameObject cylinder = Find ("cylinder");
+		Play ("trigger cylinder", "click boostButton", "wait 5");
 		VehicleControl truck = Find ("truck1").GetComponent<VehicleControl> ();
 		Assert.Equal (2200, truck.carSetting.carPower);
-		Play ("wait 10.1");
+		cylinder.SetActive (true);
+		Play ("trigger cylinder", "click boostButton", "wait 5.5");
+		Assert.Equal (2200, truck.carSetting.carPower);
+		cylinder.SetActive (true);
+		Play ("trigger cylinder", "wait 5");
+		Assert.True (Shown ("boostButton"));
 		Assert.Equal (2000, truck.carSetting.carPower);
 	}
 
@@ -211,7 +218,7 @@ public class LevelTests : GameTest {
 	public void AnOpponentOnTheFinishFirstMakesThePlayerFail () {
 		StartLevel (1);
 		Play ("wait 8");
-		Assert.True (winingScript.counter > 0);
+		Assert.Equal (1, winingScript.counter);
 		Play ("trigger Finish", "wait 2.1");
 		Assert.Equal ("civilianKilled", Find ("Gamedialoge").GetComponent<SpriteRenderer> ().sprite.name);
 		Assert.False (Shown ("Nextbutton"));

@@ -13,20 +13,12 @@ private SpriteRenderer render;
 
 void  Start (){
 	Screen.orientation = ScreenOrientation.LandscapeLeft;
-	render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
+	render = gameObject.GetComponent<SpriteRenderer>();
 	Vector3 localPoint = Camera.main.WorldToScreenPoint(render.transform.localScale);
 	float width = Screen.width;
 	float height = Screen.height;
 	float xx = this.transform.localScale.x;
-	float yy = this.transform.localScale.y;
-	float vx1 = xx*480/800 * height/width;
 	float xx1 = xx*480/800 * width/height;
-	float vx2 = xx*800/480 * width/height;
-	float xx2 = xx*800/480 * height/width;
-	float vy1 = yy*480/800 * height/width;
-	float xy1 = yy*480/800 * width/height;
-	float vy2 = yy*800/480 * width/height;
-	float xy2 = yy*800/480 * height/width;
 // Only x is rescaled; y and z keep their authored values.
 transform.localScale = new Vector3(xx1, this.transform.localScale.y, this.transform.localScale.z);
 	float y = (this.transform.localPosition.x* 480/800 *width/height);

@@ -69,7 +69,6 @@ void Update()
 		int tempTime = GameController.timePerLevel[Application.loadedLevel- 3]-(int)seconds+incrementedTime;
 		TM.text = tempTime.ToString();
 			PlayerPrefs.SetInt("time",(int)seconds);
-			int myTimePerLevel=GameController.timePerLevel[Application.loadedLevel-3];
 			if(firstTime)
 				{
 				// One bar segment is 10% of the level time, so 60 s gives 6 s per segment. Under

@@ -103,7 +103,6 @@ if(!apply_gas)
 		// switch.
 		Vector3 relativeWaypointTransform = new Vector3(target[waypoint].transform.position.x,transform.position.y,target[waypoint].transform.position.z);
 		Vector3 relativeWaypointPosition = transform.InverseTransformPoint (relativeWaypointTransform);
-		float steer = ((relativeWaypointPosition.x / relativeWaypointPosition.magnitude) * 25);
 		if (relativeWaypointPosition.magnitude < AreaforChangePAth) {
 			
 			// After the last waypoint the index wraps to 0, so the path loops. target must not be
@@ -129,7 +128,7 @@ if(!apply_gas)
 	{
 		// Brake torque left by BrakesTheCAr must be cleared first or it keeps holding the wheels.
 		// Motor torque is 0.6 * enginePower.
-		power=power*enginePower*1;
+		power=power*enginePower;
 		GetCollider (0).brakeTorque = 0;
 		GetCollider (1).brakeTorque = 0;
 		GetCollider (2).brakeTorque = 0;

@@ -11,7 +11,6 @@ currentpos=transform.position;
 }
 void Update(){
 
-Vector3 distance=transform.position-currentpos;
 Debug.Log(rigidbody.velocity.magnitude);
 
 }

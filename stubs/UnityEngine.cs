@@ -77,7 +77,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource> (); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
 		public Camera camera { get { return GetComponent<Camera> (); } }
-		public Renderer renderer { get { return GetComponent<Renderer> (); } }
 		public Collider collider { get { return GetComponent<Collider> (); } }
 
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }

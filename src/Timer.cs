@@ -27,11 +27,11 @@ public class Timer : MonoBehaviour
     startTime=0;
   }
 GameObject TimeForDisplay;
-GameObject feul;
+GameObject fuelBar;
 int lastchild;
 TextMesh TM;
-private int mytime;
-private int myt;
+private int segmentTime;
+private int nextSegmentTime;
 private int incrementedTime;
 	private bool firstTime;
   public void Start()
@@ -42,7 +42,7 @@ private int incrementedTime;
 	incrementedTime = 0;
 	TM.color = Color.white;
 	firstTime = true;
-    feul=GameObject.Find("timerbar");
+    fuelBar=GameObject.Find("timerbar");
     reset(); //resets the start time.
     startTime=0;
     start = Time.timeSinceLevelLoad;
@@ -56,7 +56,7 @@ void Update()
 				// fires, the level ends.
 				if (Toggle () && !GameController.isGameover) {
 
-			feul.transform.GetChild(0).gameObject.SetActive(false);
+			fuelBar.transform.GetChild(0).gameObject.SetActive(false);
 			
 			
 			PlayerPrefs.SetInt("time",(int)seconds);
@@ -66,27 +66,27 @@ void Update()
 	 {
 		// Remaining = level allowance - elapsed + bonus. timePerLevel is indexed by scene index -
 		// 3, so the scene index must be at least 3.
-		int tempTime = GameController.timePerLevel[Application.loadedLevel- 3]-(int)seconds+incrementedTime;
-		TM.text = tempTime.ToString();
+		int remainingTime = GameController.timePerLevel[Application.loadedLevel- 3]-(int)seconds+incrementedTime;
+		TM.text = remainingTime.ToString();
 			PlayerPrefs.SetInt("time",(int)seconds);
 			if(firstTime)
 				{
 				// One bar segment is 10% of the level time, so 60 s gives 6 s per segment. Under
 				// 10 s this is 0.
-				mytime=(int)(GameController.timePerLevel[Application.loadedLevel-3] *0.1f);
-				myt=mytime;
+				segmentTime=(int)(GameController.timePerLevel[Application.loadedLevel-3] *0.1f);
+				nextSegmentTime=segmentTime;
 				}
 			// Each time another segment's worth has run out, the highest active segment is hidden
 			// and the threshold moves down.
-			if(tempTime<(GameController.timePerLevel[Application.loadedLevel-3]+incrementedTime) -myt)
+			if(remainingTime<(GameController.timePerLevel[Application.loadedLevel-3]+incrementedTime) -nextSegmentTime)
 			{
 				firstTime = false;
-				myt=myt+mytime;
+				nextSegmentTime=nextSegmentTime+segmentTime;
 				for(int i=9;i>0;i--)
 					{
-					if(feul.transform.GetChild(i).gameObject.activeSelf)
+					if(fuelBar.transform.GetChild(i).gameObject.activeSelf)
 						{
-						feul.transform.GetChild(i).gameObject.SetActive(false);
+						fuelBar.transform.GetChild(i).gameObject.SetActive(false);
 						// Returning here hides only one segment per crossing.
 						return;
 						}
@@ -180,17 +180,17 @@ void Update()
 
 /// <summary>
 /// Adds one segment to the bonus, pushes the deadline back by the same amount and relights the
-/// lowest hidden segment. mytime is 0 until the first Update.
+/// lowest hidden segment. segmentTime is 0 until the first Update.
 /// </summary>
 public void increaseTime()
 	{
-	incrementedTime+=mytime;
-		timeDelay=timeDelay+mytime;
+	incrementedTime+=segmentTime;
+		timeDelay=timeDelay+segmentTime;
 	for(int i=0;i<10;i++)
 		{
-		if(!feul.transform.GetChild(i).gameObject.activeSelf)
+		if(!fuelBar.transform.GetChild(i).gameObject.activeSelf)
 			{
-			feul.transform.GetChild(i).gameObject.SetActive(true);
+			fuelBar.transform.GetChild(i).gameObject.SetActive(true);
 			return;
 			}
 		}

@@ -5,9 +5,9 @@ public Texture2D lefttex;
 public Texture2D Right;
 Rect LeftRect;
 Rect RightRect;
-float Steeringtemp;
-bool left;
-bool right;
+float steering;
+bool turnRight;
+bool turnLeft;
 public static float SteeringEular;
 // Use this for initialization
 void Start () {
@@ -28,33 +28,33 @@ void Start () {
         // The left arrow sets the flag that drives steering negative, and the right arrow the one
         // that drives it positive.
         if(LeftRect.Contains(TouchPoint))
-        	{right=true;left=false;}
+        	{turnLeft=true;turnRight=false;}
         if(RightRect.Contains(TouchPoint))
-           { left=true; right=false;}
+           { turnRight=true; turnLeft=false;}
         }
         // Releasing over an arrow zeroes steering at once. A release outside both rects leaves the
         // flag set.
         if(touch.phase==TouchPhase.Ended)
         {
         if(LeftRect.Contains(TouchPoint))
-        	{right=false;Steeringtemp=0;SteeringEular=0;}
+        	{turnLeft=false;steering=0;SteeringEular=0;}
         if(RightRect.Contains(TouchPoint))
-           { left=false;Steeringtemp=0;SteeringEular=0;}
+           { turnRight=false;steering=0;SteeringEular=0;}
 
         }
 
     }
 		// Steering moves 0.1 per frame, so full lock takes about ten frames.
-		if(left&&Steeringtemp<=1)
+		if(turnRight&&steering<=1)
 		{
-			Steeringtemp=Steeringtemp+0.1f;
-			SteeringEular=Steeringtemp;
+			steering=steering+0.1f;
+			SteeringEular=steering;
 
 			}
-		if(right&&Steeringtemp>-1)
+		if(turnLeft&&steering>-1)
 		{
-			Steeringtemp=Steeringtemp-0.1f;
-			SteeringEular=Steeringtemp;
+			steering=steering-0.1f;
+			SteeringEular=steering;
 			}
 	}
 void OnGUI()

@@ -16,7 +16,7 @@ public class GunSelection : MonoBehaviour {
 	int  Totalscore;
 	int[] gunPoints;
 
-	int temp;
+	int shownTruck;
 
 	public GameObject right;
 	public GameObject left;
@@ -51,8 +51,8 @@ public class GunSelection : MonoBehaviour {
 
 		IscurrentGunLocked = false;
 		Currentindex=0;
-	      // temp is still 0 here, so the first truck is always marked as owned.
-	      PlayerPrefs.SetInt("Car"+temp,1);
+	      // shownTruck is still 0 here, so the first truck is always marked as owned.
+	      PlayerPrefs.SetInt("Car"+shownTruck,1);
 	}
 	
 	// Update is called once per frame
@@ -74,7 +74,7 @@ public class GunSelection : MonoBehaviour {
 					Guns[Currentindex].SetActive(false);
 					Currentindex--;
 					Guns[Currentindex].SetActive(true);
-					temp=Currentindex;
+					shownTruck=Currentindex;
 				}
 
 				// The guard stops the index at the last truck, so a click on the right button at
@@ -88,7 +88,7 @@ public class GunSelection : MonoBehaviour {
 					Guns[Currentindex].SetActive(true);
 					if(Currentindex>0)
 					{
-						temp=Currentindex;
+						shownTruck=Currentindex;
 					}
 				}
 
@@ -119,8 +119,8 @@ public class GunSelection : MonoBehaviour {
 
 				if(hit.collider.gameObject ==buyButton)
 				{
-					CheckLocked(temp);
-					Debug.Log(temp);
+					CheckLocked(shownTruck);
+					Debug.Log(shownTruck);
 				}
 				if(hit.collider.gameObject == backButton)
 				{
@@ -131,13 +131,13 @@ public class GunSelection : MonoBehaviour {
 			}
 		}
 
-		// The lock state is recomputed every frame from PlayerPrefs for the truck at temp, so a
+		// The lock state is recomputed every frame from PlayerPrefs for the truck at shownTruck, so a
 		// purchase shows up on the next frame.
-		if (PlayerPrefs.GetInt("Car"+temp) == 1) {
+		if (PlayerPrefs.GetInt("Car"+shownTruck) == 1) {
 			Locked.SetActive (false);
 			buyButton.SetActive(false);
 			IscurrentGunLocked = false;
-			PlayerPrefs.SetString("SelectedCar",Guns[temp].name);
+			PlayerPrefs.SetString("SelectedCar",Guns[shownTruck].name);
 
 				} 
 		else 
@@ -157,7 +157,7 @@ public class GunSelection : MonoBehaviour {
 			PlayerPrefs.SetInt ("Score", Totalscore);
 			txTotalSocre.text = " " + PlayerPrefs.GetInt ("Score").ToString () + "$";
 			IscurrentGunLocked = false;
-			PlayerPrefs.SetInt("Car"+temp,1);
+			PlayerPrefs.SetInt("Car"+shownTruck,1);
 			PlayerPrefs.SetString("SelectedCar",Guns[current].name);
 			}
 			else

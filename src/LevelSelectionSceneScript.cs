@@ -66,29 +66,29 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 		audio.PlayOneShot (sound_touch);
 	}
 
-	public void CheckLevelLocked (int temp)
+	public void CheckLevelLocked (int levelIndex)
 	{
 		Debug.Log("no of unlocked levels = "+unlockedLevels);
 		audio.PlayOneShot(sound_touch);
-		if(temp<unlockedLevels)
+		if(levelIndex<unlockedLevels)
 		{
-			PlayerPrefs.SetInt("level",(temp+1));
+			PlayerPrefs.SetInt("level",(levelIndex+1));
 			PlayerPrefs.Save();
 			loading.SetActive(true);
-			Application.LoadLevel(temp+3);
+			Application.LoadLevel(levelIndex+3);
 		}
 		else
 		{
-			Debug.Log(temp);
+			Debug.Log(levelIndex);
 		}
 	}
 
-	public void LevelLockDisplay(int temp)
+	public void LevelLockDisplay(int unlocked)
 	{
 
-		// Locks are shown from index temp onward. With 3 unlocked levels, Locks[3] and every later
+		// Locks are shown from index unlocked onward. With 3 unlocked levels, Locks[3] and every later
 		// one are made visible.
-		for(int i=temp;i<Locks.Length;i++)
+		for(int i=unlocked;i<Locks.Length;i++)
 		{
 			Locks[i].SetActive(true);
 		}

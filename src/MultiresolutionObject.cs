@@ -17,13 +17,13 @@ void  Start (){
 	Vector3 localPoint = Camera.main.WorldToScreenPoint(render.transform.localScale);
 	float width = Screen.width;
 	float height = Screen.height;
-	float xx = this.transform.localScale.x;
-	float xx1 = xx*480/800 * width/height;
+	float scaleX = this.transform.localScale.x;
+	float stretchedScaleX = scaleX*480/800 * width/height;
 // Only x is rescaled; y and z keep their authored values.
-transform.localScale = new Vector3(xx1, this.transform.localScale.y, this.transform.localScale.z);
-	float y = (this.transform.localPosition.x* 480/800 *width/height);
+transform.localScale = new Vector3(stretchedScaleX, this.transform.localScale.y, this.transform.localScale.z);
+	float stretchedX = (this.transform.localPosition.x* 480/800 *width/height);
 
-	this.transform.localPosition = new Vector3(y, this.transform.localPosition.y, this.transform.localPosition.z);
+	this.transform.localPosition = new Vector3(stretchedX, this.transform.localPosition.y, this.transform.localPosition.z);
 }
 
 
@@ -31,7 +31,7 @@ transform.localScale = new Vector3(xx1, this.transform.localScale.y, this.transf
  /// Applies the same x-position mapping to another object.
  /// </summary>
  public static void MultiScaleX(GameObject obj) {
-		float y = obj.transform.localPosition.x* 480/800 * Screen.width/Screen.height;
-		obj.transform.localPosition = new Vector3( y,obj.transform.localPosition.y, obj.transform.localPosition.z);
+		float stretchedX = obj.transform.localPosition.x* 480/800 * Screen.width/Screen.height;
+		obj.transform.localPosition = new Vector3( stretchedX,obj.transform.localPosition.y, obj.transform.localPosition.z);
 	}
 }

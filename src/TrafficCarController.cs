@@ -77,7 +77,7 @@ if(Physics.Raycast(transform.position +  transform.up * Rayheight, transform.for
 // keeps hitting.
 if(!apply_gas)
 		{
-		 BrakesTheCAr();
+		 BrakesTheCar();
 		}
 		
 	 if(apply_gas)
@@ -101,8 +101,8 @@ if(!apply_gas)
 	{
 		// The waypoint is flattened to the car's height so only horizontal distance decides the
 		// switch.
-		Vector3 relativeWaypointTransform = new Vector3(target[waypoint].transform.position.x,transform.position.y,target[waypoint].transform.position.z);
-		Vector3 relativeWaypointPosition = transform.InverseTransformPoint (relativeWaypointTransform);
+		Vector3 waypointAtCarHeight = new Vector3(target[waypoint].transform.position.x,transform.position.y,target[waypoint].transform.position.z);
+		Vector3 relativeWaypointPosition = transform.InverseTransformPoint (waypointAtCarHeight);
 		if (relativeWaypointPosition.magnitude < AreaforChangePAth) {
 			
 			// After the last waypoint the index wraps to 0, so the path loops. target must not be
@@ -126,7 +126,7 @@ if(!apply_gas)
 	}
 	void CollidersPower()
 	{
-		// Brake torque left by BrakesTheCAr must be cleared first or it keeps holding the wheels.
+		// Brake torque left by BrakesTheCar must be cleared first or it keeps holding the wheels.
 		// Motor torque is 0.6 * enginePower.
 		power=power*enginePower;
 		GetCollider (0).brakeTorque = 0;
@@ -140,7 +140,7 @@ if(!apply_gas)
 		GetCollider(3).motorTorque = power;
 
 	}
-	void BrakesTheCAr()
+	void BrakesTheCar()
 	{
 		GetCollider (0).motorTorque = 0;
 		GetCollider (1).motorTorque = 0;
